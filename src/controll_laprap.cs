@@ -50,6 +50,15 @@ public class controll_laprap : MonoBehaviour {
 		indexSound = 4;
 	}
 
+	public void buttonClickChar(int num){
+		charSellect = num;
+		StartCoroutine(selectCharDone());
+	}
+
+	public void buttonClickNext(){
+		SceneManager.LoadScene(2);
+	}
+
 	public IEnumerator selectCharDone(){
 		listButtonChars[charSellect].transform.FindChild("vien_sau").gameObject.SetActive(true);
 		yield return new WaitForSeconds(0.5f);
@@ -242,7 +251,7 @@ public class controll_laprap : MonoBehaviour {
 	IEnumerator all_piece_done(float timesss){
 		yield return new WaitForSeconds(timesss);
 		int randStart = charSellect < 4 ? Random.Range(0, 5) : Random.Range(5, 10);
-		SoundControll.instance.playStartSound(charSellect);
+		SoundControll.instance.playStartSound(randStart);
 		// The animated robot needs a child named body whose Animator has a state named win.
 		robotWithAnim[charSellect].transform.FindChild("body").GetComponent<Animator>().Play("win");
 		yield return new WaitForSeconds(5f);
