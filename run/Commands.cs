@@ -36,7 +36,9 @@ public static class Commands {
 			Tap (words [0], words [1], words.Length == 3 ? words [2] : null);
 		else
 			Engine.Log ("unknown command: " + line);
-		Engine.Frame ();
+		// A scene that loads at the end of that frame gets its first frame too.
+		if (Engine.Frame ())
+			Engine.Frame ();
 	}
 
 	static float Number (string word) { return float.Parse (word, CultureInfo.InvariantCulture); }

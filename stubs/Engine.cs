@@ -82,7 +82,8 @@ namespace UnityEngine {
 				Frame ();
 		}
 
-		public static void Frame () {
+		// True when a scene was loaded at its end.
+		public static bool Frame () {
 			frameCount++;
 			Time.deltaTime = step * Time.timeScale;
 			time += Time.deltaTime;
@@ -133,7 +134,9 @@ namespace UnityEngine {
 					if (go.transform.parent_ == null)
 						AwakeAll (go);
 				Log ("scene " + index + " " + activeScene.name + " loaded");
+				return true;
 			}
+			return false;
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours () {

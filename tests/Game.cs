@@ -39,6 +39,14 @@ static class Game {
 		Assert.True (Math.Abs (p.x - x) < 0.01f && Math.Abs (p.y - y) < 0.01f, path + " is at " + p);
 	}
 
+	// The largest difference of two sets of angles, in degrees.
+	public static float Apart (Vector3 a, Vector3 b) {
+		float most = 0;
+		foreach (float d in new[] { a.x - b.x, a.y - b.y, a.z - b.z })
+			most = Math.Max (most, Math.Abs (((d % 360) + 540) % 360 - 180));
+		return most;
+	}
+
 	// Into the match with the player's robot (1, the assembly scene's default) and the side that
 	// won rock-paper-scissors, then on to the opening of round 1.
 	public static gameControll Match (bool playerFirst) {

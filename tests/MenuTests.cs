@@ -13,7 +13,7 @@ public class MenuTests {
 		Game.Do ("menuControll buttonClick 6", "menuControll buttonClick 0", "controll_laprap buttonClickNext",
 			"diceControll btnUiClick 6", "UIControll btnUiClick 1", "wait 1");
 		Assert.Equal ("scene 0 menu loaded", Game.Lines.Last (l => l.StartsWith ("scene")));
-		Assert.Single (Engine.Objects.Where (o => o.name == "SoundControll"));
+		Assert.Single (Engine.Objects, o => o.name == "SoundControll");
 		Assert.True (SoundControll.instance.musicOff && SoundControll.instance.music.mute);
 		Assert.True (Game.Obj ("Canvas/option/btnMusic/2").activeSelf && !Game.Obj ("Canvas/option/btnMusic/1").activeSelf);
 		Assert.True (Game.Obj ("Canvas/option/btnEffect/1").activeSelf);
