@@ -59,6 +59,7 @@ namespace UnityEngine {
 			pendingScene = -1;
 			time = 0;
 			Time.timeScale = 1;
+			RenderSettings.fog = false;
 			pointerHeld = wasHeld = false;
 			mouseTarget = null;
 		}

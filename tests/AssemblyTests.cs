@@ -30,31 +30,33 @@ public class AssemblyTests {
 
 	[Fact]
 	public void PlacedPiecesLightTheirSpotsUntilTheRobotIsDoneAndNextGoesOn () {
-		Choose (2);
+		Choose (4);
 		Game.Wait (9);
-		Assert.False (Game.Active ("robotDone/robot_2/3/point"));
+		Assert.False (Game.Active ("robotDone/robot_4/3/point"));
 		Game.Do ("drag 1");
-		Assert.False (Game.Active ("robot_pieces/robot_2/1"));
+		Assert.False (Game.Active ("robot_pieces/robot_4/1"));
 		Assert.True (Game.Active ("spark_0"));
-		Assert.Equal ("Legacy Shaders/Diffuse", Game.Obj ("robotDone/robot_2/1/point/part_0").GetComponent<Renderer> ().materials [0].shader.name);
-		Assert.Equal ("silhouette", Game.Obj ("robotDone/robot_2/1/point/part_1").GetComponent<Renderer> ().materials [0].shader.name);
+		Assert.Equal ("Legacy Shaders/Diffuse", Game.Obj ("robotDone/robot_4/1/point/part_0").GetComponent<Renderer> ().materials [0].shader.name);
+		Assert.Equal ("silhouette", Game.Obj ("robotDone/robot_4/1/point/part_1").GetComponent<Renderer> ().materials [0].shader.name);
 		Game.Wait (1);
-		Assert.Equal ("Legacy Shaders/Diffuse", Game.Obj ("robotDone/robot_2/1/point/part_1").GetComponent<Renderer> ().materials [0].shader.name);
+		Assert.Equal ("Legacy Shaders/Diffuse", Game.Obj ("robotDone/robot_4/1/point/part_1").GetComponent<Renderer> ().materials [0].shader.name);
 		Game.Wait (3);
-		Game.At ("robot_pieces/robot_2/3", -8, -6);
+		Game.At ("robot_pieces/robot_4/3", -8, -6);
 
 		Game.Do ("drag 2", "wait 4");
-		Game.At ("robot_pieces/robot_2/3", -3, -6);
-		Game.At ("robot_pieces/robot_2/4", 3, -6);
-		Assert.True (Game.Active ("robotDone/robot_2/3/point") && Game.Active ("robot_pieces/robot_2/3/hit"));
+		Game.At ("robot_pieces/robot_4/3", -3, -6);
+		Game.At ("robot_pieces/robot_4/4", 3, -6);
+		Assert.True (Game.Active ("robotDone/robot_4/3/point") && Game.Active ("robot_pieces/robot_4/3/hit"));
 		Game.Do ("drag 3", "drag 4", "wait 4");
-		Game.At ("robot_pieces/robot_2/5", -3, -6);
+		Game.At ("robot_pieces/robot_4/5", -3, -6);
 		Game.Do ("drag 5", "wait 5");
-		Assert.False (Game.Active ("robotDone/robot_2"));
-		Assert.True (Game.Active ("robot_anim/robot_2"));
+		Assert.False (Game.Active ("robotDone/robot_4"));
+		Assert.True (Game.Active ("robot_anim/robot_4"));
 		Assert.False (Game.Active ("Canvas/btnNext"));
 		Game.Wait (8);
-		Assert.True (Game.Saw ("anim robot_anim/robot_2/body win"));
+		Assert.True (Game.Saw ("anim robot_anim/robot_4/body win"));
+		// Robots 4 to 7 draw their start sound from 5 to 9.
+		Assert.Contains (Game.Lines, l => l.StartsWith ("play SoundControll/effect start_") && "56789".Contains (l [l.Length - 1]));
 		Assert.True (Game.Active ("Canvas/btnNext"));
 		Game.Do ("controll_laprap buttonClickNext");
 		Assert.True (Game.Saw ("scene 2 dice loaded"));
