@@ -91,7 +91,7 @@ public class MatchTests {
 		if (slot == 1)
 			Assert.Equal (p.firePointStart [0], bullet.transform.parent);
 		else
-			Assert.Equal (0, Vector3.Distance ((slot == 2 ? p.rocketPointStart : p.bulletPointStart) [0].position, bullet.transform.position), 2);
+			Assert.Equal (0, ((slot == 2 ? p.rocketPointStart : p.bulletPointStart) [0].position - bullet.transform.position).magnitude, 2);
 		Game.Until (() => !g.turnPlayer, 6);
 		Assert.InRange (Time.time - start, 4, 4.5f);
 		Assert.Equal (r.oldBlood - p.numBullet [slot] * hit, r.blood);
