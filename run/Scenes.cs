@@ -2,6 +2,7 @@
 // placeholder: a named Sprite, AudioClip, Shader or Material with no content.
 using UnityEngine;
 using UnityEngine.UI;
+using Kind = characterControll.typeAttack;
 
 public static class Scenes {
 
@@ -86,8 +87,8 @@ public static class Scenes {
 		menu.btnEffect = Toggle ("btnEffect", menu.option);
 	}
 
-	public const int pieceCount = 5;
-	public const int hiddenPiece = 3;
+	const int pieceCount = 5;
+	const int hiddenPiece = 3;
 
 	static void Assembly () {
 		GameObject canvas = Obj ("Canvas");
@@ -180,11 +181,9 @@ public static class Scenes {
 
 	// The kinds of the eight attack slots: fire in slot 1 and rocket in slot 2 (counted from 0);
 	// melee and shield among the first six, which the robot draws from.
-	static readonly characterControll.typeAttack[][] kinds = {
-		new[] { characterControll.typeAttack.nomalBullet, characterControll.typeAttack.fired, characterControll.typeAttack.rocket, characterControll.typeAttack.mellee,
-			characterControll.typeAttack.defend, characterControll.typeAttack.electric, characterControll.typeAttack.lighting, characterControll.typeAttack.sword },
-		new[] { characterControll.typeAttack.electric, characterControll.typeAttack.fired, characterControll.typeAttack.rocket, characterControll.typeAttack.defend,
-			characterControll.typeAttack.mellee, characterControll.typeAttack.sword, characterControll.typeAttack.nomalBullet, characterControll.typeAttack.lighting },
+	static readonly Kind[][] kinds = {
+		new[] { Kind.nomalBullet, Kind.fired, Kind.rocket, Kind.mellee, Kind.defend, Kind.electric, Kind.lighting, Kind.sword },
+		new[] { Kind.electric, Kind.fired, Kind.rocket, Kind.defend, Kind.mellee, Kind.sword, Kind.nomalBullet, Kind.lighting },
 	};
 
 	static GameObject Bullet (string name, GameObject explosion) {
@@ -262,7 +261,7 @@ public static class Scenes {
 		// One bullet prefab for each ranged kind, indexed by characterControll.typeAttack.
 		GameObject[] bullets = new GameObject[9];
 		foreach (int kind in new[] { 0, 1, 2, 3, 4, 8 })
-			bullets [kind] = Bullet (((characterControll.typeAttack)kind).ToString (), explosion);
+			bullets [kind] = Bullet (((Kind)kind).ToString (), explosion);
 		g.character = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 			g.character [i] = Fighter (i, bullets);

@@ -90,14 +90,14 @@ namespace UnityEngine {
 			time += Time.deltaTime;
 
 			foreach (MonoBehaviour mb in Behaviours ())
-				if (mb.awoken && !mb.started && mb.enabled && mb.go.activeInHierarchy && !mb.destroyed) {
+				if (mb.awoken && !mb.started && Runs (mb)) {
 					mb.started = true;
 					Send (mb, "Start");
 				}
 			Physics ();
 			PointerEvents ();
 			foreach (MonoBehaviour mb in Behaviours ())
-				if (mb.started && mb.enabled && mb.go.activeInHierarchy && !mb.destroyed)
+				if (mb.started && Runs (mb))
 					Send (mb, "Update");
 			foreach (Coroutine c in coroutines.ToArray ())
 				if (c.wait == 0 && c.frame < frameCount || c.wait == 1 && time >= c.until - 1e-6)
@@ -108,7 +108,7 @@ namespace UnityEngine {
 					anim.Advance (Time.deltaTime);
 			}
 			foreach (MonoBehaviour mb in Behaviours ())
-				if (mb.started && mb.enabled && mb.go.activeInHierarchy && !mb.destroyed)
+				if (mb.started && Runs (mb))
 					Send (mb, "LateUpdate");
 			foreach (Coroutine c in coroutines.ToArray ())
 				if (c.wait == 2)
@@ -139,6 +139,9 @@ namespace UnityEngine {
 			}
 			return false;
 		}
+
+		// Inactive objects and disabled scripts get no Start or updates.
+		static bool Runs (MonoBehaviour mb) { return mb.enabled && mb.go.activeInHierarchy && !mb.destroyed; }
 
 		static IEnumerable<MonoBehaviour> Behaviours () {
 			List<MonoBehaviour> list = new List<MonoBehaviour> ();
@@ -313,12 +316,17 @@ namespace UnityEngine {
 					if (touching.Contains ((a, b)))
 						continue;
 					touching.Add ((a, b));
-					if (a.go.activeInHierarchy && b.go.activeInHierarchy && !a.destroyed && !b.destroyed)
+					// The first side's message may have put either away.
+					if (Present (a, b))
 						SendMessage (a.go, "OnTriggerEnter", b);
-					if (a.go.activeInHierarchy && b.go.activeInHierarchy && !a.destroyed && !b.destroyed)
+					if (Present (a, b))
 						SendMessage (b.go, "OnTriggerEnter", a);
 				}
 			touching.IntersectWith (now);
+		}
+
+		static bool Present (Collider a, Collider b) {
+			return a.go.activeInHierarchy && b.go.activeInHierarchy && !a.destroyed && !b.destroyed;
 		}
 
 		static List<BoxCollider> Boxes () {
