@@ -7,9 +7,8 @@ public class auto_shader : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// The second argument is a tag name. Objects whose shader lacks that tag are not drawn by
-		// this camera.
-		GetComponent<Camera>().SetReplacementShader(haha, "Toony Colors Pro 2/Mobile");
+		// An empty tag draws every object this camera sees with the replacement shader.
+		GetComponent<Camera>().SetReplacementShader(haha, "");
 
 	}
 

@@ -84,7 +84,7 @@ public class characterControll : MonoBehaviour {
 		this.playAnim("idle");
 		this.attacked=false;
 		this.this_turn=false;
-		this.magicFull.SetActive(false);
+		this.showMagicFull(false);
 		this.changeBloodBar();
 	}
 	// Update is called once per frame
@@ -455,6 +455,7 @@ public class characterControll : MonoBehaviour {
 	}
 	public void attackMiddle()
 	{
+		this.currentDam=this.damage[this.typeAttack_turn]*this.plusDamage;
 		this.target.GetComponent<characterControll>().getDama(currentDam,0);
 		this.checkTurnDamagePlus();
 	}
@@ -490,11 +491,11 @@ public class characterControll : MonoBehaviour {
 	/// </summary>
 	void checkTurnDamagePlus()
 	{
-		// Once the counter runs out, plusDamage is set to 0.
+		// Once the counter runs out, plusDamage goes back to 1.
 		turnDamPlus--;
 		if(turnDamPlus<=0)
 		{
-			plusDamage=0;
+			plusDamage=1;
 			turnDamPlus=0;
 		}
 	}

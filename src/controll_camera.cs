@@ -64,7 +64,8 @@ public class controll_camera : MonoBehaviour {
 					Vector3 backToOrg =  orgRotation.eulerAngles;
 					transform.rotation = Quaternion.Euler(backToOrg.x, backToOrg.y, 0);
 
-					rotX = transform.eulerAngles.x;
+					// eulerAngles gives 0 to 360, so a pitch just below 0 is read back as negative.
+					rotX = transform.eulerAngles.x > 180 ? transform.eulerAngles.x - 360 : transform.eulerAngles.x;
 					rotY = transform.eulerAngles.y;
 				}
 			} 
@@ -110,7 +111,7 @@ public class controll_camera : MonoBehaviour {
 					Vector3 backToOrg0 =  orgRotation0.eulerAngles;
 					transform.rotation = Quaternion.Euler(backToOrg0.x, backToOrg0.y, 0);
 				}
-				rotX = transform.eulerAngles.x;
+				rotX = transform.eulerAngles.x > 180 ? transform.eulerAngles.x - 360 : transform.eulerAngles.x;
 				rotY = transform.eulerAngles.y;
 			}
 		}

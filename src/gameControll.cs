@@ -23,7 +23,7 @@ public class gameControll : MonoBehaviour {
 
 	/// <summary>
 	/// Static, so it survives scene reloads; the player's and each beaten robot's indices are
-	/// removed from it, and Awake refills it once it is empty.
+	/// removed from it, and Awake refills it once it holds no opponent for the player's fighter.
 	/// </summary>
 	static List<int> listCharIndex = new List<int>{ 0, 1, 2, 3, 4, 5, 6, 7 };
 
@@ -66,7 +66,7 @@ public class gameControll : MonoBehaviour {
 		round = 0;
 		instance = this;
 		pausing = true;
-		if (listCharIndex.Count == 0) {
+		if (!listCharIndex.Exists (i => i != controll_laprap.charSellect)) {
 			listCharIndex = new List<int>{ 0, 1, 2, 3, 4, 5, 6, 7 };
 		}
 	}
@@ -208,9 +208,8 @@ public class gameControll : MonoBehaviour {
 
 	// deel with ending game
 	public void endRound(){
-		// Round is counted before the check in endRound1, so the third call takes the final-result
-		// branch.
-		round++;
+		// round is the zero-based round just ended and is counted on by startGame (true), so the
+		// third round's end takes the final-result branch.
 		pausing = true;
 		endround = true;
 		// Each numDie value from 1 to 3 lights one win marker for the other side; 0 or higher
@@ -243,7 +242,7 @@ public class gameControll : MonoBehaviour {
 		yield return new WaitForSeconds (6.0f);
 		uiControll.showEnd (3, false);
 
-		if (round < 3) {
+		if (round < 2) {
 			SoundControll.playOneShotEffect (19, false);
 			uiControll.showRound (3, true);
 			yield return new WaitForSeconds (5.0f);

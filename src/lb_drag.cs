@@ -27,9 +27,9 @@ public class lb_drag : MonoBehaviour {
 
 	void OnMouseDrag()
 	{
-		// The piece keeps its original screen depth while following the pointer.
+		// The piece keeps its original screen depth and grab offset while following the pointer.
 		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-		Vector3 curPosition = cam_dr.ScreenToWorldPoint(curScreenPoint);
+		Vector3 curPosition = cam_dr.ScreenToWorldPoint(curScreenPoint) + offset;
 		transform.position = curPosition;
 	}
 

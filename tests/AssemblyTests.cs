@@ -91,6 +91,8 @@ public class AssemblyTests {
 		Assert.InRange (cam.eulerAngles.x, 40, 50.01f);
 		Game.Do ("wait 2", "swipe 0 100");
 		Assert.InRange (cam.eulerAngles.x, 355.99f, 360);
+		Game.Do ("swipe 1 0");
+		Assert.InRange (Game.Apart (cam.eulerAngles, Vector3.zero), 0, 5);
 
 		Game.Wait (2);
 		Game.Do ("drag 1 2");

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -135,6 +137,16 @@ public class MatchTests {
 		Game.Do ("UIControll btnUiClick 6");
 		Assert.NotEqual (beaten, gameControll.instance.indexRobot);
 		Assert.NotEqual (1, gameControll.instance.indexRobot);
+
+		// Down to one opponent, the player takes that robot: the next match still finds one.
+		FieldInfo pool = typeof (gameControll).GetField ("listCharIndex", BindingFlags.NonPublic | BindingFlags.Static);
+		while (((List<int>)pool.GetValue (null)).Count != 1)
+			Game.Do ("UIControll btnUiClick 6");
+		int last = ((List<int>)pool.GetValue (null)) [0];
+		Game.Do ("UIControll btnUiClick 1", "menuControll buttonClick 0", "controll_laprap buttonClickChar " + last,
+			"controll_laprap buttonClickNext", "diceControll btnUiClick 6");
+		Assert.Equal (last, gameControll.instance.indexChar);
+		Assert.NotEqual (last, gameControll.instance.indexRobot);
 	}
 
 	[Fact]
@@ -174,6 +186,10 @@ public class MatchTests {
 		Assert.InRange (rig.eulerAngles.y, 12, 20);
 		Game.Wait (2);
 		Assert.InRange (Game.Apart (rig.eulerAngles, Vector3.zero), 0, 1);
+		// Pitched below 0 and taken again while it eases back: no jump to the top of the range.
+		Game.Do ("swipe 0 100", "swipe 1 0");
+		Assert.InRange (Game.Apart (rig.eulerAngles, Vector3.zero), 0, 5);
+		Game.Wait (2);
 		Game.Do ("UIControll btnUiClick 0", "swipe 10 0");
 		Assert.InRange (Game.Apart (rig.eulerAngles, Vector3.zero), 0, 1);
 		Game.Do ("UIControll btnUiClick 5");
@@ -202,6 +218,6 @@ public class MatchTests {
 		Assert.Equal (110 / 255f, RenderSettings.fogColor.g, 3);
 		Camera cam = Game.Obj ("camPar/Main Camera").GetComponent<Camera> ();
 		Assert.Equal ("toon", cam.replacementShader.name);
-		Assert.Equal ("Toony Colors Pro 2/Mobile", cam.replacementTag);
+		Assert.Equal ("", cam.replacementTag);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,9 +39,13 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void PowerStopsAtAHundredAndDoublesTheNextAttackWhichSpendsIt () {
+	public void PowerStopsAtAHundredAndDoublesTheNextAttackWhichSpendsItAsANewRoundDoes () {
 		gameControll g = Game.Match (true);
 		characterControll p = g.player, r = g.robot;
+		// A mid-attack hit deals the slot's damage, and leaves the next one whole.
+		r.attackMiddle ();
+		r.attackMiddle ();
+		Assert.Equal (p.oldBlood - 2 * (int)(r.damage [0] - p.defend), p.blood);
 		p.getDama (p.defend + 1, 60);
 		Assert.False (Game.Active ("char_player/magic_fire"));
 		p.getDama (p.defend + 1, 60);
@@ -54,6 +59,25 @@ public class RuleTests {
 		Assert.Equal (r.oldBlood - p.numBullet [slot] * (int)(2 * p.damage [slot] - r.defend), r.blood);
 		Assert.Equal (0, p.magic);
 		Assert.False (Game.Active ("char_player/magic_fire"));
+
+		// Knocked out at full power: the next round's first attack is not doubled.
+		p.getDama (p.defend + 1, 60);
+		p.getDama (p.defend + 1, 60);
+		p.getDama (10000, 0);
+		Game.PlayerTurn (g);
+		Game.Do ("gameControll buttonSkillClick " + (slot + 1));
+		GameObject bullet = null;
+		Game.Until (() => (bullet = Engine.Objects.FirstOrDefault (o => o.name == "nomalBullet")) != null, 1);
+		Assert.Equal (p.damage [slot], bullet.GetComponent<bulletControll> ().damage);
+	}
+
+	[Fact]
+	public void AnEndedRoundIsCountedOnceSoRoundTwoOpensWithTheOtherSide () {
+		gameControll g = Game.Match (true);
+		g.endRound ();
+		Game.Until (() => !g.endround && !g.pausing, 30);
+		Assert.True (Game.Saw ("show Canvas/round_2") && !Game.Saw ("show Canvas/round_3"));
+		Assert.False (g.turnPlayer);
 	}
 
 	static scrip_danruoi Shot (GameObject target, float damage) {
