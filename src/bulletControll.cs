@@ -49,14 +49,14 @@ public class bulletControll : MonoBehaviour {
 		SoundControll.playOneShotEffect(30,false);
 		if(lighting)
 		{
-			GameObject newEx = (GameObject)Instantiate(exploreOb,target.GetComponent<characterControll>().headPoint.transform.position,Quaternion.identity);
+			GameObject newEx = Instantiate(exploreOb,target.GetComponent<characterControll>().headPoint.transform.position,Quaternion.identity);
 			// The collider is disabled so the lingering bullet cannot trigger again.
 			GetComponent<Collider>().enabled = false;
 			Destroy(newEx,2f);
 			Destroy(gameObject,2f);
 		}
 		else if (!fired) {
-			GameObject newEx = (GameObject)Instantiate(exploreOb,transform.position,Quaternion.identity);
+			GameObject newEx = Instantiate(exploreOb,transform.position,Quaternion.identity);
 			Destroy(newEx,1);
 			Destroy(gameObject);
 		}

@@ -505,7 +505,7 @@ public class characterControll : MonoBehaviour {
 		for (int i = 0; i < num; i++) {
 			// Shots cycle through the launch points and wrap back to the first. One shot is fired
 			// every 0.15 s, so num shots take num × 0.15 s in total.
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],this.bulletPointStart[indexPos].transform.position,Quaternion.identity) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],this.bulletPointStart[indexPos].transform.position,Quaternion.identity);
 			bullet.GetComponent<bulletControll>().target=target;
 			bullet.GetComponent<bulletControll>().direct=Vector3.right*this.dirMove;
 			bullet.GetComponent<bulletControll>().damage=this.damage[this.typeAttack_turn]*this.plusDamage;
@@ -526,7 +526,7 @@ public class characterControll : MonoBehaviour {
 		int indexPos=0;
 		for (int i = 0; i < num; i++) {
 			var position=posStart[indexPos].transform.position;
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity);
 			// Aimed shots fly straight toward the target's headPoint, measured from where each one
 			// spawns.
 			var direc= (this.target.GetComponent<characterControll>().headPoint.transform.position-bullet.transform.position).normalized;
@@ -550,7 +550,7 @@ public class characterControll : MonoBehaviour {
 		int indexPos=0;
 		for (int i = 0; i < num; i++) {
 			var position=posStart[indexPos].transform.position;
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity);
 			var direc = (this.target.GetComponent<characterControll>().headPoint.transform.position - bullet.transform.position).normalized;
 			bullet.GetComponent<bulletControll>().target = target;
 			bullet.GetComponent<bulletControll>().direct = direc;
@@ -574,7 +574,7 @@ public class characterControll : MonoBehaviour {
 			var position=posStart[indexPos].transform.position;
 			SoundControll.playOneShotEffect(35,false);
 			// Fire is parented to its launch point so it moves with the fighter.
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity,posStart[indexPos]) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity,posStart[indexPos]);
 			var direc = (this.target.GetComponent<characterControll>().headPoint.transform.position - bullet.transform.position).normalized;
 			bullet.GetComponent<bulletControll>().target = target;
 			bullet.GetComponent<bulletControll>().direct = direc;
@@ -596,7 +596,7 @@ public class characterControll : MonoBehaviour {
 		int indexPos=0;
 		for (int i = 0; i < num; i++) {
 			var position=posStart[indexPos].transform.position;
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity);
 			var direc = (this.target.GetComponent<characterControll>().headPoint.transform.position - bullet.transform.position).normalized;
 			bullet.GetComponent<bulletControll>().target = target;
 			bullet.GetComponent<bulletControll>().direct = direc;
@@ -618,7 +618,7 @@ public class characterControll : MonoBehaviour {
 		int indexPos=0;
 		for (int i = 0; i < num; i++) {
 			var position=posStart[indexPos].transform.position;
-			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity) as GameObject;
+			var bullet=Instantiate(this.bulletPref[this.typeAttack_turn],position,Quaternion.identity);
 			var direc = (this.target.GetComponent<characterControll>().headPoint.transform.position - bullet.transform.position).normalized;
 			bullet.GetComponent<bulletControll>().target = target;
 			bullet.GetComponent<bulletControll>().direct = direc;

@@ -109,7 +109,7 @@ public class gameControll : MonoBehaviour {
 		robot.pos_start = diemsinh [1];
 
 		// and then, create player
-		GameObject charA = Instantiate (character [indexChar], diemsinh [0].transform.position - new Vector3 (40,0,0) , transform.rotation) as GameObject;
+		GameObject charA = Instantiate (character [indexChar], diemsinh [0].transform.position - new Vector3 (40,0,0) , transform.rotation);
 		player = charA.GetComponent<characterControll> ();
 		charA.transform.GetChild (0).rotation = Quaternion.Euler(new Vector3 (0, 90, 0));
 		charA.name = character [indexChar].name;
