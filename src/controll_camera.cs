@@ -4,7 +4,7 @@ using CnControls;
 
 public class controll_camera : MonoBehaviour {
 
-	float abc;
+	float spinAngle;
 	Vector3 roteAuto_2 = new Vector3(-2, 40, 0);
 	Vector3 roteAuto_1 = new Vector3(-2, -40, 0);
 
@@ -33,12 +33,12 @@ public class controll_camera : MonoBehaviour {
 			if(roteAuto){
 				// The spin is per frame, not per second: 2 degrees gives 180 frames for a full
 				// turn. Reaching 360 hands control to the player.
-				abc += 2;
-				if(abc >= 360){
-					abc = 360;
+				spinAngle += 2;
+				if(spinAngle >= 360){
+					spinAngle = 360;
 					roteAuto = false;
 				}
-				transform.rotation = Quaternion.Euler(0, abc, 0);
+				transform.rotation = Quaternion.Euler(0, spinAngle, 0);
 
 			}else {
 				// A drag starts only if no piece is being dragged at that moment.
@@ -49,10 +49,10 @@ public class controll_camera : MonoBehaviour {
 					roteCame = false;
 				}
 				if (roteCame) {
-					float yyy = CnInputManager.GetAxis ("Horizontal");
-					float zzz = CnInputManager.GetAxis ("Vertical");
-					rotX -= zzz * 2;
-					rotY += yyy * 2;
+					float horizontal = CnInputManager.GetAxis ("Horizontal");
+					float vertical = CnInputManager.GetAxis ("Vertical");
+					rotX -= vertical * 2;
+					rotY += horizontal * 2;
 					// Pitch is kept between -4 and 50 degrees.
 					rotX = Mathf.Clamp (rotX, -4f, 50f);
 					transform.eulerAngles = new Vector3 (rotX, rotY, 0); 
@@ -95,10 +95,10 @@ public class controll_camera : MonoBehaviour {
 				}
 				if (roteCame) {
 					if (!gameControll.instance.cannotRotateCam) {
-						float xxx = CnInputManager.GetAxis ("Horizontal");
-						float zzz = CnInputManager.GetAxis ("Vertical");
-						rotX -= zzz * 2;
-						rotY += xxx * 2;
+						float horizontal = CnInputManager.GetAxis ("Horizontal");
+						float vertical = CnInputManager.GetAxis ("Vertical");
+						rotX -= vertical * 2;
+						rotY += horizontal * 2;
 						rotX = Mathf.Clamp (rotX, -4f, 50f);
 						transform.eulerAngles = new Vector3 (rotX, rotY, 0); 
 						// Returning skips the resync below, so rotX and rotY keep the dragged

@@ -153,15 +153,15 @@ public class controll_laprap : MonoBehaviour {
 				listPiece[0].transform.GetChild(0).gameObject.SetActive(true);
 				// SingleOrDefault throws if two finished-model pieces share a name, so names must
 				// be unique.
-				GameObject oooo = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[0].name);
-				if(oooo)
-					oooo.transform.GetChild(0).gameObject.SetActive(true);
+				GameObject donePiece = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[0].name);
+				if(donePiece)
+					donePiece.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			if(listPiece[1].transform.GetChild(0).GetComponent<mouse_laprap>().hideOnStart){
 				listPiece[1].transform.GetChild(0).gameObject.SetActive(true);
-				GameObject oooo2 = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[1].name);
-				if(oooo2)
-					oooo2.transform.GetChild(0).gameObject.SetActive(true);
+				GameObject donePiece2 = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[1].name);
+				if(donePiece2)
+					donePiece2.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			numInTurn = 2;
 		}else if(listPiece.Count == 1){
@@ -169,9 +169,9 @@ public class controll_laprap : MonoBehaviour {
 			numInTurn = 1;
 			if(listPiece[0].transform.GetChild(0).GetComponent<mouse_laprap>().hideOnStart){
 				listPiece[0].transform.GetChild(0).gameObject.SetActive(true);
-				GameObject oooo = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[0].name);
-				if(oooo)
-					oooo.transform.GetChild(0).gameObject.SetActive(true);
+				GameObject donePiece = listPieceModelDone.SingleOrDefault(s=>s.name == listPiece[0].name);
+				if(donePiece)
+					donePiece.transform.GetChild(0).gameObject.SetActive(true);
 			}
 		}else{
 			doneAll();
@@ -236,8 +236,8 @@ public class controll_laprap : MonoBehaviour {
 	
 	}
 
-	IEnumerator show_drag(bool val, GameObject ob, float timess){
-		yield return new WaitForSeconds (timess);
+	IEnumerator show_drag(bool val, GameObject ob, float times){
+		yield return new WaitForSeconds (times);
 		ob.gameObject.GetComponent<lb_drag> ().enabled = val;
 	}
 
@@ -248,8 +248,8 @@ public class controll_laprap : MonoBehaviour {
 		StartCoroutine(all_piece_done(3f));
 	}
 
-	IEnumerator all_piece_done(float timesss){
-		yield return new WaitForSeconds(timesss);
+	IEnumerator all_piece_done(float times){
+		yield return new WaitForSeconds(times);
 		int randStart = charSellect < 4 ? Random.Range(0, 5) : Random.Range(5, 10);
 		SoundControll.instance.playStartSound(randStart);
 		// The animated robot needs a child named body whose Animator has a state named win.
