@@ -6,7 +6,6 @@ public class foglayer : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Color tmpcolor;
 		RenderSettings.fog = true;
 		// Density is used only by the exponential fog modes.
 		RenderSettings.fogDensity = 0.0015f;
